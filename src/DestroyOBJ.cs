@@ -1,6 +1,4 @@
 using System;
-using UnityEngine.Events;
-using UnityEngine.Scripting;
 [System.Serializable]
 public class DestroyOBJ : UnityEngine.MonoBehaviour
 {
