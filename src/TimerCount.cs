@@ -43,6 +43,8 @@ public class TimerCount : MonoBehaviour
                 if (secondsCC == 5)
                 {
                     countSTT = false;
+                    ScreenHUD.StartTimer();
+                    PlayerCar_Script.controlable = true;
                 }
             }
         }
