@@ -188,7 +188,7 @@ public static class Levels
 		var trigger = Make("Trigger", -5, 1, 30);
 		Box(trigger, 2, 2, 2).isTrigger = true;
 		var spawn = trigger.AddComponent<ActivateTrigger>();
-		spawn.positionOBJ = Make("SpawnPoint", 10, 1, 40, 90).transform;
+		spawn.positionOBJ = Make("SpawnPoint", 10, 1, 40).transform;
 		spawn.objTr = Prefab("Mover").transform;
 		spawn.objTr.gameObject.AddComponent<DestroyOBJ>();
 	}
