@@ -44,7 +44,7 @@ public static class Commands
 				case "point": Host.Mouse(Number(0), Number(1), false); break;
 				case "click": Host.Mouse(Number(0), Number(1), true); break;
 				case "type": Host.Type(words[1]); break;
-				case "wait": frames = (int)Math.Round((values.Length > 0 ? Number(0) : 1) / 0.02f); break;
+				case "wait": frames = Math.Max(1, (int)Math.Round((values.Length > 0 ? Number(0) : 1) / 0.02f)); break;
 				case "look": answer = Look(); break;
 				case "speed": Speed(Number(0)); break;
 				case "slip": Slip(Number(0)); break;
@@ -71,8 +71,9 @@ public static class Commands
 	}
 
 	/// <summary>What the last frame drew: each GUI call, then the enabled GUITexts and GUITextures.</summary>
-	static string Look() => string.Join("\n", Host.draws.Select(d =>
-		$"{d.kind} {d.rect.x:0},{d.rect.y:0} {d.rect.width:0}x{d.rect.height:0}{(d.angle != 0 ? $" turned {d.angle:0.#}" : "")}: {d.text?.Replace("\n", " | ")}"));
+	static string Look() => string.Join("\n", Host.draws.Select(d => d.kind
+		+ (d.rect.width > 0 ? $" {d.rect.x:0},{d.rect.y:0} {d.rect.width:0}x{d.rect.height:0}" : "")
+		+ (d.angle != 0 ? $" turned {d.angle:0.#}" : "") + ": " + d.text?.Replace("\n", " | ")));
 
 	static GameObject Find(string name) =>
 		Host.scene.FirstOrDefault(g => g.name == name && g.active) ?? throw new ArgumentException("no object " + name + " here");

@@ -280,6 +280,7 @@ namespace UnityEngine
 
 		internal static void Fail(Exception e) => log.Add($"exception {e.GetType().Name}: {e.Message}");
 
+		// Start goes once to each script not yet started, before its first Update; the other messages to started ones.
 		static void Each(string message, bool starting = false)
 		{
 			foreach (var g in scene.ToArray())
