@@ -38,9 +38,8 @@ public class ScoresFromInternet : MonoBehaviour
 		string[] array = text.Split(new string[1] { ":" }, StringSplitOptions.None);
 		int num = 1;
 		int num2 = 0;
-		// Reads ten name:time pairs from a colon-separated reply; fewer than 20 fields throws an
-		// index error.
-		for (num2 = 0; num2 < 20; num2++)
+		// Reads up to ten name:time pairs from a colon-separated reply.
+		for (num2 = 0; num2 < 20 && num2 < array.Length - array.Length % 2; num2++)
 		{
 			if (num2 % 2 == 0)
 			{
@@ -59,11 +58,10 @@ public class ScoresFromInternet : MonoBehaviour
 			else
 			{
 				float num3 = UnityBuiltins.parseFloat(array[num2]);
-				// A time of 125.37 s becomes 02:05:036; the hundredths are printed with three
-				// digits.
+				// A time of 125.37 s becomes 02:05:370.
 				int num4 = (int) Mathf.Floor(num3 % 60);
 				int num5 = (int) Mathf.Floor(num3 / 60);
-				int num6 = (int) (num3 * 100 % 100);
+				int num6 = (int) (num3 * 1000 % 1000);
 				PointGUI2 = RuntimeServices.op_Addition(
 					PointGUI2,
 					RuntimeServices.op_Addition(

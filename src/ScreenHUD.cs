@@ -86,8 +86,8 @@ public class ScreenHUD : MonoBehaviour
             GUI.Label(new Rect(Screen.width / 2 - 328, Screen.height / 2 - 77, 400, 50), timerText);
             GUI.Box(new Rect(Screen.width / 2 - 28, Screen.height / 2 - 20, 400, 50), statusSubmit);
             playerName = GUI.TextField(new Rect(Screen.width / 2 - 73, Screen.height / 2 + 4, 150, 25), playerName, 10);
-            playerName = System.Text.RegularExpressions.Regex.Replace(playerName, "[^a-z^A-Z^0-9]", string.Empty);
-            if (GUI.Button(new Rect(Screen.width / 2 - 149, Screen.height / 2 + 92, 120, 40), "Submit"))
+            playerName = System.Text.RegularExpressions.Regex.Replace(playerName, "[^a-zA-Z0-9]", string.Empty);
+            if (GUI.Button(new Rect(Screen.width / 2 - 149, Screen.height / 2 + 92, 120, 40), "Submit") && (statusSubmit != "Submitting...") && (statusSubmit != "Submitted!"))
             {
                 StartCoroutine_Auto(SubmitScores());
             }
@@ -125,7 +125,7 @@ public class ScreenHUD : MonoBehaviour
             MyScore = t;
             int seconds = (int)Mathf.Floor(t % 60);
             int minutes = (int)Mathf.Floor(t / 60);
-            int fraction = (int)(t * 100 % 100);
+            int fraction = (int)(t * 1000 % 1000);
             timerText = System.String.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction);
         }
 
@@ -196,7 +196,7 @@ public class ScreenHUD : MonoBehaviour
         string scores = justdownload.text;
         string[] deeds = scores.Split(':');
         int j = 1;
-        for (var i = 0; i < 20; i++)
+        for (var i = 0; i < 20 && i < deeds.Length - deeds.Length % 2; i++)
         {
             if (i % 2 == 0)
             {
@@ -211,7 +211,7 @@ public class ScreenHUD : MonoBehaviour
                 float Scores = UnityBuiltins.parseFloat(deeds[i]);
                 int seconds = (int)Mathf.Floor(Scores % 60);
                 int minutes = (int)Mathf.Floor(Scores / 60);
-                int fraction = (int)(Scores * 100 % 100);
+                int fraction = (int)(Scores * 1000 % 1000);
                 PointGUI2 = PointGUI2 + String.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction) + "\n";
                 if (i == 1)
                 {

@@ -69,7 +69,7 @@ public class TimerCount : MonoBehaviour
             MyScore = t;
             int seconds = (int)Mathf.Floor(t % 60);
             int minutes = (int)Mathf.Floor(t / 60);
-            int fraction = (int)(t * 100 % 100);
+            int fraction = (int)(t * 1000 % 1000);
             textTime.text = System.String.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction);
             MyScoreT = textTime.text;
         }

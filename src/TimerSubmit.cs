@@ -15,7 +15,7 @@ public class TimerSubmit : MonoBehaviour
         if (SubmitVisible)
         {
             playerName = GUI.TextField(new Rect(205, 259, 200, 20), playerName, 10);
-            playerName = System.Text.RegularExpressions.Regex.Replace(playerName, "[^a-z^A-Z^0-9]", string.Empty);
+            playerName = System.Text.RegularExpressions.Regex.Replace(playerName, "[^a-zA-Z0-9]", string.Empty);
             if (GUI.Button(new Rect(219, 337, 183, 38), string.Empty, GUIStyle.none))
             {
                 StartCoroutine_Auto(SubmitScores());
@@ -37,6 +37,7 @@ public class TimerSubmit : MonoBehaviour
         if (!String.IsNullOrEmpty(download.error))
         {
             statusSubmit = "Error submitting...";
+            SubmitVisible = true;
             yield break;
         }
 

@@ -14,7 +14,12 @@ public class ScoreTests
 		ScoreServer.scores.Add(("RallyPista2", "cid", "10"));
 		ScoreServer.scores.Add(("RallyPista1", "ann", "65.25"));
 		Race();
-		Assert.Equal(new[] { "ann", "01:05:025\n" }, Drawn("Box"));
+		// Fewer than ten pairs, for the game and (ScoresFromInternet, the same download unasked) for all games.
+		var all = Get<ScreenHUD>().gameObject.AddComponent<ScoresFromInternet>();
+		all.StartCoroutine_Auto(all.GetScoresWeb());
+		Do("wait 0.02");
+		Assert.DoesNotContain(Host.log, line => line.StartsWith("exception"));
+		Assert.Equal(new[] { "ann", "01:05:250\n" }, Drawn("Box"));
 		var car = Get<PlayerCar_Script>();
 		Do("axis Vertical 1", "speed 25", "touch FinishTrigger");
 		Assert.False(PlayerCar_Script.controlable);
@@ -24,7 +29,7 @@ public class ScoreTests
 		Assert.Equal(1, car.audio.pitch, 2);
 		Assert.Equal(1, ScreenHUD.HUDWindow);
 		Assert.Contains("1. ann\n2. bob\n", Drawn("Box"));
-		Assert.Contains("01:05:025\n01:20:050\n", Drawn("Box"));
+		Assert.Contains("01:05:250\n01:20:500\n", Drawn("Box"));
 		Do("click 300 330", "type ab-c d!efghijkl", "wait 0.02");
 		Assert.Equal("abcdefg", ScreenHUD.playerName);
 		Assert.Contains(time, Drawn("Label"));
