@@ -34,50 +34,49 @@ public class ScoresFromInternet : MonoBehaviour
 			print(RuntimeServices.op_Addition("Error downloading: ", justdownload.error));
 			yield break;
 		}
-		string text = justdownload.text;
-		string[] array = text.Split(new string[1] { ":" }, StringSplitOptions.None);
-		int num = 1;
-		int num2 = 0;
+		string scores = justdownload.text;
+		string[] entries = scores.Split(':');
+		int place = 1;
 		// Reads up to ten name:time pairs from a colon-separated reply.
-		for (num2 = 0; num2 < 20 && num2 < array.Length - array.Length % 2; num2++)
+		for (int i = 0; i < 20 && i < entries.Length - entries.Length % 2; i++)
 		{
-			if (num2 % 2 == 0)
+			if (i % 2 == 0)
 			{
 				PointGUI = RuntimeServices.op_Addition(
 					PointGUI,
 					RuntimeServices.op_Addition(
 						RuntimeServices.op_Addition(
-							RuntimeServices.op_Addition(num.ToString(), ". "),
-							array[num2]),
+							RuntimeServices.op_Addition(place.ToString(), ". "),
+							entries[i]),
 						"\n"));
-				if (num == 1)
+				if (place == 1)
 				{
-					BestGUI = array[num2];
+					BestGUI = entries[i];
 				}
 			}
 			else
 			{
-				float num3 = UnityBuiltins.parseFloat(array[num2]);
+				float time = UnityBuiltins.parseFloat(entries[i]);
 				// A time of 125.37 s becomes 02:05:370.
-				int num4 = (int) Mathf.Floor(num3 % 60);
-				int num5 = (int) Mathf.Floor(num3 / 60);
-				int num6 = (int) (num3 * 1000 % 1000);
+				int seconds = (int) Mathf.Floor(time % 60);
+				int minutes = (int) Mathf.Floor(time / 60);
+				int fraction = (int) (time * 1000 % 1000);
 				PointGUI2 = RuntimeServices.op_Addition(
 					PointGUI2,
 					RuntimeServices.op_Addition(
 						string.Format(
 							"{0:00}:{1:00}:{2:000}",
-							num5,
-							num4,
-							num6),
+							minutes,
+							seconds,
+							fraction),
 						"\n"));
-				if (num2 == 1)
+				if (i == 1)
 				{
 					// BestGUI2 is set once, after the first entry is appended, so it holds only
 					// the best time.
 					BestGUI2 = PointGUI2;
 				}
-				num++;
+				place++;
 			}
 		}
 	}

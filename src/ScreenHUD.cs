@@ -194,31 +194,31 @@ public class ScreenHUD : MonoBehaviour
         }
 
         string scores = justdownload.text;
-        string[] deeds = scores.Split(':');
-        int j = 1;
-        for (var i = 0; i < 20 && i < deeds.Length - deeds.Length % 2; i++)
+        string[] entries = scores.Split(':');
+        int place = 1;
+        for (var i = 0; i < 20 && i < entries.Length - entries.Length % 2; i++)
         {
             if (i % 2 == 0)
             {
-                PointGUI = PointGUI + j + ". " + deeds[i] + "\n";
-                if (j == 1)
+                PointGUI = PointGUI + place + ". " + entries[i] + "\n";
+                if (place == 1)
                 {
-                    BestGUI = deeds[i];
+                    BestGUI = entries[i];
                 }
             }
             else
             {
-                float Scores = UnityBuiltins.parseFloat(deeds[i]);
-                int seconds = (int)Mathf.Floor(Scores % 60);
-                int minutes = (int)Mathf.Floor(Scores / 60);
-                int fraction = (int)(Scores * 1000 % 1000);
+                float time = UnityBuiltins.parseFloat(entries[i]);
+                int seconds = (int)Mathf.Floor(time % 60);
+                int minutes = (int)Mathf.Floor(time / 60);
+                int fraction = (int)(time * 1000 % 1000);
                 PointGUI2 = PointGUI2 + String.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction) + "\n";
                 if (i == 1)
                 {
                     BestGUI2 = PointGUI2;
                 }
 
-                j++;
+                place++;
             }
         }
     }
