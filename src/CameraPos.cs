@@ -128,7 +128,7 @@ public class CameraPos : MonoBehaviour
 					{
 						// On the first hover, btSelected is null, so it is set before being
 						// hidden.
-						if (!(bool) btSelected)
+						if (!btSelected)
 						{
 							btSelected = hitInfo.transform;
 						}
@@ -158,7 +158,7 @@ public class CameraPos : MonoBehaviour
 				}
 				// When the ray hits nothing, hitInfo.transform is null, so this hides the last
 				// hovered button and clears btSelected.
-				if (!(bool) hitInfo.transform && (bool) btSelected)
+				if (!hitInfo.transform && btSelected)
 				{
 					btSelected.transform.renderer.enabled = false;
 					btSelected = hitInfo.transform;

@@ -44,7 +44,7 @@ public class CheckCreator : MonoBehaviour
 			gameObject.transform.position = transform.position;
 			gameObject.transform.rotation = transform.rotation;
 			gameObject.name = "check";
-			if ((bool) lastCheck)
+			if (lastCheck)
 			{
 				Destroy(lastCheck);
 			}

@@ -60,9 +60,8 @@ public class PlayerCar_Script : MonoBehaviour
 	public virtual void Start()
 	{
 		// A centre of mass lowered to y = -1.5 reduces rollover.
-		float z = -1.5f;
 		Vector3 centerOfMass = rigidbody.centerOfMass;
-		centerOfMass.y = z;
+		centerOfMass.y = -1.5f;
 		rigidbody.centerOfMass = centerOfMass;
 		// The car starts uncontrollable; other scripts must set controlable to enable driving.
 		controlable = false;
@@ -191,9 +190,9 @@ public class PlayerCar_Script : MonoBehaviour
 				crashed();
 			}
 			// Picks up the latest root-level "check" marker as the respawn point.
-			if ((bool) transform.Find("/" + "check"))
+			if (transform.Find("/check"))
 			{
-				respawn = transform.Find("/" + "check");
+				respawn = transform.Find("/check");
 			}
 		}
 		else
@@ -232,7 +231,7 @@ public class PlayerCar_Script : MonoBehaviour
 		if (EngineRPM <= MinEngineRPM)
 		{
 			currentGear = CurrentGear;
-			for (int j = GearRatio.Length - 1; j >= 0; j += -1)
+			for (int j = GearRatio.Length - 1; j >= 0; j--)
 			{
 				if (FrontLeftWheel.rpm * GearRatio[j] > MinEngineRPM)
 				{
