@@ -40,15 +40,15 @@ public class CheckCreator : MonoBehaviour
 		// which requires earlier road hits.
 		if (cont > 20 && hitInfo.transform.name == "Road")
 		{
-			GameObject gameObject = new GameObject();
-			gameObject.transform.position = transform.position;
-			gameObject.transform.rotation = transform.rotation;
-			gameObject.name = "check";
+			GameObject check = new GameObject();
+			check.transform.position = transform.position;
+			check.transform.rotation = transform.rotation;
+			check.name = "check";
 			if (lastCheck)
 			{
 				Destroy(lastCheck);
 			}
-			lastCheck = gameObject;
+			lastCheck = check;
 			cont = 0;
 		}
 	}
