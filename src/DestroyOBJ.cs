@@ -6,12 +6,12 @@ public class DestroyOBJ : UnityEngine.MonoBehaviour
     public virtual void AutoDesT()
     {
         // Destruction happens 10 seconds after this call, not immediately.
-        UnityEngine.Object.Destroy(base.@gameObject, 10f);
+        UnityEngine.Object.Destroy(gameObject, 10f);
     }
     public virtual void Update()
     {
         // Moves 0.4 units left per frame, not per second, so speed depends on frame rate.
-        base.@transform.Translate(-0.4f, 0, 0);
+        transform.Translate(-0.4f, 0, 0);
     }
     public virtual void Main() {}
 }
