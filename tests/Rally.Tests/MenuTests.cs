@@ -6,7 +6,7 @@ using static Game;
 public class MenuTests
 {
 	[Fact]
-	public void J1_TitleThenCarChoiceThenPosterAndBack()
+	public void TitleThenCarChoiceThenPosterAndBack()
 	{
 		Load("MainMenu");
 		var menu = Get<CameraPos>();
@@ -30,7 +30,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_InstructionsCreditsAndQuality()
+	public void InstructionsCreditsAndQuality()
 	{
 		Load("MainMenu");
 		var menu = Get<CameraPos>();
@@ -51,7 +51,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_HoveredButtonClickedLoadsItsLevelTwoSecondsLater()
+	public void HoveredButtonClickedLoadsItsLevelTwoSecondsLater()
 	{
 		Load("MainMenu");
 		var menu = Get<CameraPos>();
@@ -66,7 +66,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_TrackPictureShowsLoadingAndLoadsItsTrack()
+	public void TrackPictureShowsLoadingAndLoadsItsTrack()
 	{
 		Load("TrackSelect");
 		Do("click 400 100");
@@ -75,7 +75,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_BackPlaysItsSoundThenLoadsTheMenu()
+	public void BackPlaysItsSoundThenLoadsTheMenu()
 	{
 		Load("TrackSelect");
 		Do("click 350 400");

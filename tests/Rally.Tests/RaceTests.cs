@@ -8,7 +8,7 @@ using static Game;
 public class RaceTests
 {
 	[Fact]
-	public void J6_IntroPosesThenTheCameraFollowsTheCar()
+	public void IntroPosesThenTheCameraFollowsTheCar()
 	{
 		Load("pista1");
 		var intro = Get<CameraStart>();
@@ -28,7 +28,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J7_CarBodyThenCountdownThenTheRaceStarts()
+	public void CarBodyThenCountdownThenTheRaceStarts()
 	{
 		Load("pista1");
 		var hud = Get<ScreenHUD>();
@@ -58,7 +58,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J8_ThrottleSpeedSteeringBrakesAndReverse()
+	public void ThrottleSpeedSteeringBrakesAndReverse()
 	{
 		Race();
 		var car = Get<PlayerCar_Script>();
@@ -98,7 +98,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J9_RoadDropsChecksOffRoadGraysThenRespawns()
+	public void RoadDropsChecksOffRoadGraysThenRespawns()
 	{
 		Race();
 		var car = Get<PlayerCar_Script>().transform;
@@ -130,7 +130,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J10_ConeAddsThreeSecondsAndAPassingPenaltyMarker()
+	public void ConeAddsThreeSecondsAndAPassingPenaltyMarker()
 	{
 		Race();
 		float startTime = ScreenHUD.startTime;
@@ -150,7 +150,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J11_WheelsSitOnTheGroundSpinSteerAndSqueal()
+	public void WheelsSitOnTheGroundSpinSteerAndSqueal()
 	{
 		Race();
 		var wheel = Get<WheelSound>();
@@ -176,7 +176,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J12_PauseStopsGameTimeUntilResumeOrExit()
+	public void PauseStopsGameTimeUntilResumeOrExit()
 	{
 		Race();
 		Do("key p", "wait 0.02");
@@ -192,7 +192,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J16_TriggerSpawnsItsObjectAtItsPoseAndGoes()
+	public void TriggerSpawnsItsObjectAtItsPoseAndGoes()
 	{
 		Load("pista1");
 		var trigger = Find("Trigger");
@@ -204,7 +204,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J17_SpawnedObjectMovesLeftAndGoesTenSecondsAfterAutoDesT()
+	public void SpawnedObjectMovesLeftAndGoesTenSecondsAfterAutoDesT()
 	{
 		Load("pista1");
 		Do("touch Trigger");
@@ -220,7 +220,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J18_LetterWheelStepsThroughThirtySixSignsAndWraps()
+	public void LetterWheelStepsThroughThirtySixSignsAndWraps()
 	{
 		Load("pista1");
 		var hud = Get<ScreenHUD>();

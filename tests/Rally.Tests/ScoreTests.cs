@@ -7,7 +7,7 @@ using static Game;
 public class ScoreTests
 {
 	[Fact]
-	public void J13_FinishShowsTheTopTenThenSubmitsTheNamedTime()
+	public void FinishShowsTheTopTenThenSubmitsTheNamedTime()
 	{
 		using var server = new Server();
 		ScoreServer.scores.Add(("RallyPista1", "bob", "80.5"));
@@ -41,7 +41,7 @@ public class ScoreTests
 	}
 
 	[Fact]
-	public void J13_WithoutTheServerSubmitSaysErrorAndSkipStillLeaves()
+	public void WithoutTheServerSubmitSaysErrorAndSkipStillLeaves()
 	{
 		Race();
 		Do("touch FinishTrigger", "wait 0.1", "click 300 330", "click 200 330", "wait 0.02");
@@ -52,7 +52,7 @@ public class ScoreTests
 	}
 
 	[Fact]
-	public void J14_OlderEndMenuShowsTheTimeThenSubmitOrBack()
+	public void OlderEndMenuShowsTheTimeThenSubmitOrBack()
 	{
 		Load("pista1");
 		var menu = Get<ShowMenu>();
@@ -79,7 +79,7 @@ public class ScoreTests
 	}
 
 	[Fact]
-	public void J15_OlderSubmitPanelSendsTheCountersTime()
+	public void OlderSubmitPanelSendsTheCountersTime()
 	{
 		using var server = new Server();
 		Load("pista1");
